@@ -11,12 +11,13 @@ while ((line = Console.ReadLine()) != null)
 {
     var word = (line + " _ _").Split(' ', StringSplitOptions.RemoveEmptyEntries);
     var scene = SampleScene.Current;
+    var command = line.Trim();
     if (word[0] == "frames" && int.TryParse(word[1], out var frames)) SampleScene.Run(frames);
     else if (word[0] == "drag" && float.TryParse(word[1], out var dx) && float.TryParse(word[2], out var dy)) SampleScene.Drag(dx, dy);
-    else if (line.Trim() == "click go") scene.ClickGo();
-    else if (line.Trim() == "click restart") scene.ClickRestart();
-    else if (line.Trim() == "offline") Application.internetReachability = NetworkReachability.NotReachable;
-    else if (line.Trim() == "online") Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+    else if (command == "click go") scene.ClickGo();
+    else if (command == "click restart") scene.ClickRestart();
+    else if (command == "offline") Application.internetReachability = NetworkReachability.NotReachable;
+    else if (command == "online") Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
     else
     {
         Console.WriteLine("commands: frames N | drag DX DY | click go | click restart | offline | online");
