@@ -113,14 +113,14 @@ public class SampleScene
         Run(1);
     }
 
-    // A button takes a click only while it is shown.
-    public void ClickGo()
+    // A click plays one frame; a button takes it only while it is shown.
+    public void ClickGo() => Engine.Frame(() =>
     {
         if (Go.activeInHierarchy) Go.GetComponent<GO>().OnClick();
-    }
+    });
 
-    public void ClickRestart()
+    public void ClickRestart() => Engine.Frame(() =>
     {
         if (Restart.activeInHierarchy) Restart.GetComponent<restart>().OnClick();
-    }
+    });
 }

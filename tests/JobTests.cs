@@ -177,7 +177,6 @@ public class JobTests
         Assert.Single(AudioSource.played, "die");
         scene.ClickGo();
         Assert.False(scene.Ball.BallLock);
-        SampleScene.Run(1);
         Assert.True(scene.Ball.transform.position.y > 13);
     }
 

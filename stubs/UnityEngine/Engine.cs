@@ -154,13 +154,15 @@ namespace UnityEngine
             contacts.Clear();
         }
 
-        public static void Frame()
+        // input: the host's clicks, handled as Unity handles UI events, after Start and before physics.
+        public static void Frame(Action input = null)
         {
             foreach (var script in Find<MonoBehaviour>().Where(s => !s.started))
             {
                 script.started = true;
                 Call(script, "Start");
             }
+            input?.Invoke();
             Step();
             foreach (var script in Find<MonoBehaviour>().Where(s => s.started && s.gameObject.activeInHierarchy)) Call(script, "Update");
             foreach (var gone in destroyed) Remove(gone);
