@@ -66,7 +66,7 @@ public class GameManager : MonoBehaviour
             breakPoint += 200;
             breakPointup += 200;
             oneup();
-            firstSet();
+            while (remainGlass <= 0) firstSet();
         }
     }
 

@@ -1,9 +1,11 @@
 using UnityEngine;
 using GoogleMobileAds.Api;
+using System.Collections.Generic;
 
 public class ads : MonoBehaviour
 {
     private BannerView bannerView;
+    private List<BannerView> bannerViews = new List<BannerView>();
     private InterstitialAd interstitial = null;
 
     bool reset;
@@ -16,7 +18,7 @@ public class ads : MonoBehaviour
     void Update()
     {
         if (Application.internetReachability == NetworkReachability.NotReachable) reset = true;
-        if (reset)
+        else if (reset)
         {
             MobileAds.Initialize(initStatus => { });
             RequestBanner();
@@ -25,6 +27,10 @@ public class ads : MonoBehaviour
         }
     }
 
+    void OnDestroy()
+    {
+        foreach (BannerView old in bannerViews) old.Destroy();
+    }
 
     private void RequestBanner()
     {
@@ -36,11 +42,15 @@ public class ads : MonoBehaviour
         string adUnitId = "YOUR_BANNER_AD_UNIT_ID_3";
         #endif
 
+        foreach (BannerView old in bannerViews) old.Destroy();
+        bannerViews.Clear();
+
         bannerView = new BannerView(adUnitId, AdSize.Banner, AdPosition.Bottom);
 
         AdRequest request1 = new AdRequest();
 
         bannerView.LoadAd(request1);
+        bannerViews.Add(bannerView);
 
         adUnitId = "YOUR_BANNER_AD_UNIT_ID_2";
 
@@ -49,6 +59,7 @@ public class ads : MonoBehaviour
         AdRequest request2 = new AdRequest();
 
         bannerView.LoadAd(request2);
+        bannerViews.Add(bannerView);
 
         adUnitId = "YOUR_BANNER_AD_UNIT_ID_3";
 
@@ -58,6 +69,7 @@ public class ads : MonoBehaviour
 
 
         bannerView.LoadAd(request3);
+        bannerViews.Add(bannerView);
     }
 
 
@@ -84,6 +96,7 @@ public class ads : MonoBehaviour
               if (interstitial != null)
               {
                 interstitial.Destroy();
+                interstitial = null;
               }
               return;
             }
@@ -115,6 +128,7 @@ public class ads : MonoBehaviour
     private void HandleOnAdClosed()
         { 
             interstitial.Destroy();
+            interstitial = null;
             loadInterstitialAd();
         }
 

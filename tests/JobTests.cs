@@ -196,6 +196,7 @@ public class JobTests
     [Fact]
     public void RestartBuildsTheSceneAgain()
     {
+        var banners = BannerView.loaded;
         Manager.retry = 1;
         HitPane();
         Miss();
@@ -207,6 +208,7 @@ public class JobTests
         Assert.Equal("3", again.Retries.text);
         Assert.Equal(96, Engine.Find<glass>().Count);
         Assert.False(again.Restart.activeSelf);
+        Assert.Equal(banners, BannerView.loaded);
     }
 
     [Fact]
@@ -240,20 +242,22 @@ public class JobTests
     public void OfflineShowsThePanelAndReinitialisesAds()
     {
         var banners = BannerView.loaded;
+        var loaded = InterstitialAd.loaded;
         Application.internetReachability = NetworkReachability.NotReachable;
         SampleScene.Run(2);
         Assert.True(scene.Panel.activeSelf);
-        Assert.Equal(banners + 6, BannerView.loaded);
         Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
         SampleScene.Run(1);
         Assert.False(scene.Panel.activeSelf);
+        Assert.Equal(banners, BannerView.loaded);
+        Assert.Equal(loaded + 1, InterstitialAd.loaded);
     }
 
     [Fact]
     public void FailedLoadOfflineDestroysTheOldAd()
     {
         Application.internetReachability = NetworkReachability.NotReachable;
-        SampleScene.Run(1);
+        Manager.ADS.loadInterstitialAd();
         var shown = InterstitialAd.shown;
         Manager.ADS.showInterstitialAd();
         Assert.Equal(shown, InterstitialAd.shown);

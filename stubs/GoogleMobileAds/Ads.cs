@@ -1,5 +1,5 @@
 // Stand-in for the Google Mobile Ads plugin, not the plugin itself: it serves no ads, answers at
-// once, fails interstitial loads while offline and counts what was asked of it for the host.
+// once, fails interstitial loads while offline and counts banners up and ads loaded and shown.
 using System;
 using UnityEngine;
 
@@ -47,6 +47,8 @@ namespace GoogleMobileAds.Api
         }
 
         public void LoadAd(AdRequest request) => loaded++;
+
+        public void Destroy() => loaded--;
     }
 
     public class InterstitialAd

@@ -178,7 +178,7 @@ namespace UnityEngine
             foreach (var child in gone.transform.children) Remove(child.gameObject);
         }
 
-        static void Call(MonoBehaviour script, string method, params object[] args) =>
+        internal static void Call(MonoBehaviour script, string method, params object[] args) =>
             script.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(script, args);
 
         // Gravity and velocity for each moving body, then its contacts: a trigger is entered once,

@@ -29,6 +29,7 @@ namespace UnityEngine.SceneManagement
             if (next == null) return;
             var build = scenes[next];
             next = null;
+            foreach (var script in Engine.Find<MonoBehaviour>()) Engine.Call(script, "OnDestroy");
             Engine.Clear();
             build();
         }
