@@ -9,11 +9,11 @@ public class ball : MonoBehaviour
     public float BallLockx, BallLocky;
     public AudioClip wallhit;
     public AudioClip broken;
-    AudioSource audioSourcex;
+    AudioSource audioSource;
 
     void Start()
     {
-        audioSourcex = GetComponent<AudioSource>();
+        audioSource = GetComponent<AudioSource>();
         rb = GetComponent<Rigidbody>();
         // Kinematic until startBall, so the ball stays still before the first GO press.
         rb.isKinematic = true;
@@ -54,7 +54,7 @@ public class ball : MonoBehaviour
 
     public void OnCollisionEnter(Collision collision)
     {
-        audioSourcex.PlayOneShot(wallhit);
+        audioSource.PlayOneShot(wallhit);
     }
 
     /// <summary>

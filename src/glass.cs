@@ -19,8 +19,8 @@ public class glass : MonoBehaviour
         // Three shards spawn where the pane was, each scattering itself on its first frame.
         for(int i = 0; i < 3; i++)
         {
-            var hfts2 = Instantiate(brokenGlassOBJ, this.gameObject.transform.position, brokenGlassOBJ.transform.rotation);
-            hfts2.GetComponent<brokenGlass>().start = true;
+            var shard = Instantiate(brokenGlassOBJ, this.gameObject.transform.position, brokenGlassOBJ.transform.rotation);
+            shard.GetComponent<brokenGlass>().start = true;
         }
 
         // Scoring runs through the control object, which outlives this pane.
