@@ -4,13 +4,13 @@ using UnityEngine;
 using Xunit;
 
 // Each test opens SampleScene through the example's builder, plays its first frame, then drives it.
-public class JobTests
+public class GameTests
 {
     readonly SampleScene scene;
     readonly int banners = BannerView.loaded, interstitials = InterstitialAd.loaded;
     GameManager Manager => scene.Manager;
 
-    public JobTests()
+    public GameTests()
     {
         Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
         UnityEngine.Random.InitState(1);
